@@ -47,11 +47,11 @@ public partial class manage_playgame_ShowPayList : System.Web.UI.Page
         }
         if (!string.IsNullOrEmpty(this.txtStartTime.Text.Trim()))
         {
-            whereS += " and DATEDIFF(dd,BalTime,'" + this.txtStartTime.Text.Replace("'", "''") + "')<=0";
+            whereS += " and CAST(BalTime AS DATE)>='" + this.txtStartTime.Text.Replace("'", "''") + "'";
         }
         if (!string.IsNullOrEmpty(this.txtEndTime.Text.Trim()))
         {
-            whereS += " and DATEDIFF(dd,BalTime,'" + this.txtEndTime.Text.Replace("'", "''") + "')>=0";
+            whereS += " and CAST(BalTime AS DATE)<='" + this.txtEndTime.Text.Replace("'", "''") + "'";
         }
         DataTable dt = bgp.Select_Where(whereS, " * ", "");
 

@@ -310,7 +310,7 @@ namespace EvreTix.WebSite.User
         }
         protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.Page.Response.Redirect("Payments.aspx" + "?Currentpage=" + DropDownList1.SelectedValue + "&set=" + Request.QueryString["set"]);
+            this.Page.Response.Redirect("Payment.aspx" + "?Currentpage=" + DropDownList1.SelectedValue + "&set=" + Request.QueryString["set"]);
         }
     }
 }

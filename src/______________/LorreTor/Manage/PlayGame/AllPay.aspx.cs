@@ -64,7 +64,7 @@ public partial class manage_playgame_AllPay : System.Web.UI.Page
             DateTime startTime;
             if (DateTime.TryParse(txtStartTime.Text.Trim(), out startTime))
             {
-                strWhere += " and DATEDIFF(dd,payTime,'" + startTime.ToString("yyyy-MM-dd") + "')<=0";
+                strWhere += " and CAST(payTime AS DATE)>='" + startTime.ToString("yyyy-MM-dd") + "'";
             }
         }
         if (!string.IsNullOrEmpty(txtEndTime.Text.Trim()))
@@ -72,7 +72,7 @@ public partial class manage_playgame_AllPay : System.Web.UI.Page
             DateTime endTime;
             if (DateTime.TryParse(txtEndTime.Text.Trim(), out endTime))
             {
-                strWhere += " and DATEDIFF(dd,payTime,'" + endTime.ToString("yyyy-MM-dd") + "')>=0";
+                strWhere += " and CAST(payTime AS DATE)<='" + endTime.ToString("yyyy-MM-dd") + "'";
             }
         }
 

@@ -51,7 +51,7 @@ public partial class manage_playgame_updateGM : System.Web.UI.Page
             rxk.Text = ds.Tables[0].Rows[0]["rxk"].ToString();
             ltk.Text = ds.Tables[0].Rows[0]["ltk"].ToString();
             qgsk.Text = ds.Tables[0].Rows[0]["sxk"].ToString();
-            wyk.Text = ds.Tables[0].Rows[0]["w517"].ToString();
+            wyk.Text = ds.Tables[0].Rows[0]["wyk"].ToString();
             y.Text = ds.Tables[0].Rows[0]["y"].ToString();
             YPCARD.Text = ds.Tables[0].Rows[0]["YPCARD"].ToString();
 
