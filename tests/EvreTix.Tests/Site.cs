@@ -44,7 +44,7 @@ namespace EvreTix.Tests
                 string type = Attr("type"), name = Attr("name");
                 if (name == null || type == "submit" || ((type == "checkbox" || type == "radio") && !input.Value.Contains("checked=")))
                     continue;
-                form[name] = Attr("value") ?? "on";
+                form[name] = Attr("value") ?? (type == "text" || type == "password" ? "" : "on");
             }
             foreach (Match select in Regex.Matches(html, "<select name=\"([^\"]*)\".*?</select>", RegexOptions.Singleline))
             {
@@ -57,7 +57,7 @@ namespace EvreTix.Tests
                 if (value == null) form.Remove(name); else form[name] = value;
             }
             var response = await client.PostAsync(url, new FormUrlEncodedContent(form));
-            response.EnsureSuccessStatusCode();
+            if (!response.IsSuccessStatusCode) throw new Exception(await response.Content.ReadAsStringAsync());
             return (await response.Content.ReadAsStringAsync(), response.RequestMessage.RequestUri.ToString());
         }
 
