@@ -57,6 +57,19 @@ namespace EvreTix.Tests
         }
 
         [Fact]
+        public async Task PickingAPageGoesToThatPageOfTheSameSet()
+        {
+            Exec("INSERT INTO GM_Pay (PaymentNum, Status, PayTime) SELECT CONCAT('T6P', seq), 1, '2025-08-01' FROM seq_1_to_41");
+            try
+            {
+                var page = await PostBack(await SignIn(), "User/Payment.aspx?set=success", ("DropDownList1", "2"), ("__EVENTTARGET", "DropDownList1"));
+                Assert.EndsWith("User/Payment.aspx?Currentpage=2&set=success", page.Url);
+                Assert.Contains("<span id=\"Nowpage\">2</span>", page.Html);
+            }
+            finally { Exec("DELETE FROM GM_Pay WHERE PaymentNum LIKE 'T6P%'"); }
+        }
+
+        [Fact]
         public async Task DroppedOrdersListsOnlyHiddenPaidOrders_AndRestoreUnhidesOne()
         {
             int area = Insert("INSERT INTO GM_Game_Area (AreaName, Rules) VALUES ('一区J7', '<GameConfig><isopen>open</isopen></GameConfig>')");
