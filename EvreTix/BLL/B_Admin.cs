@@ -11,7 +11,7 @@ namespace EvreTix.BLL
         /// <summary>
         /// 名称和密码正确时返回管理员，否则 null
         /// </summary>
-        public M_AdminInfo GetLoginAdmin(string name, string password)
+        private M_AdminInfo GetLoginAdmin(string name, string password)
         {
             DataTable dt = SqlHelper.ExecuteTable("SELECT AdminID, AdminName, LoginKey FROM Admin WHERE AdminName=@p0 AND AdminPassword=MD5(@p1)", name, password);
             if (dt.Rows.Count == 0)

@@ -1,5 +1,4 @@
 using System;
-using System.Web.UI;
 using EvreTix.BLL;
 using EvreTix.Common;
 
