@@ -22,6 +22,7 @@ public partial class manage_Login : System.Web.UI.Page
             return;
         }
         string returnUrl = Request.QueryString["ReturnUrl"];
-        Response.Redirect(string.IsNullOrEmpty(returnUrl) ? "~/______________/LorreTor/Manage/PlayGame/GameManage.aspx" : returnUrl);
+        bool local = returnUrl != null && returnUrl.StartsWith("/") && !returnUrl.StartsWith("//") && !returnUrl.StartsWith("/\\");
+        Response.Redirect(local ? returnUrl : "~/______________/LorreTor/Manage/PlayGame/GameManage.aspx");
     }
 }

@@ -223,7 +223,7 @@ namespace EvreTix.WebSite.Manage.AddOn
             {
                 if (dd.Rows.Count > pds.PageSize)
                 {
-                    currentPage = Convert.ToInt32(Request.Form["DropDownList1"]);
+                    currentPage = Math.Min(Convert.ToInt32(Request.Form["DropDownList1"]), (dd.Rows.Count + pds.PageSize - 1) / pds.PageSize);
                 }
                 else
                 {
@@ -289,7 +289,7 @@ namespace EvreTix.WebSite.Manage.AddOn
             }
 
 
-            DropDownList1.SelectedValue = currentPage.ToString();
+            DropDownList1.SelectedValue = showCurrentPage.ToString();
 
         }
 
@@ -312,7 +312,7 @@ namespace EvreTix.WebSite.Manage.AddOn
                 DataTable dt = new DataTable();
                 dt = bll.GetPayPlatByClassid(Convert.ToInt32(DDLPayPlat.SelectedValue));
 
-                if (dt != null && dt.Rows.Count > 0)
+                if (dt != null)
                 {
                     Bind(dt);
                 }

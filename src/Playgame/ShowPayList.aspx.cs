@@ -83,6 +83,10 @@ public partial class manage_playgame_ShowPayList : System.Web.UI.Page
         MyPg.DataSource = Cll.DefaultView;
         MyPg.AllowPaging = true;
         MyPg.PageSize = 10;
+        if (showCurrentPage > MyPg.PageCount)
+        {
+            showCurrentPage = MyPg.PageCount;
+        }
         MyPg.CurrentPageIndex = showCurrentPage - 1;
         this.gvPayList.DataSource = MyPg;
         this.gvPayList.DataBind();
@@ -112,25 +116,25 @@ public partial class manage_playgame_ShowPayList : System.Web.UI.Page
             this.Nextpage.Enabled = true;
         }
 
-        this.Toppage.Text = "<a href=?Currentpage=0>首页</a>";
-        this.Nextpage.Text = "<a href=?Currentpage=" + quedown + ">上一页</a>";
-        this.Downpage.Text = "<a href=?Currentpage=" + qyup + ">下一页</a>";
-        this.Endpage.Text = "<a href=?Currentpage=" + endpage + ">尾页</a>";
+        string uid = Request.QueryString["uid"] != null ? "&uid=" + DataConverter.CLng(Request.QueryString["uid"]) : "";
+        this.Toppage.Text = "<a href=?Currentpage=0" + uid + ">首页</a>";
+        this.Nextpage.Text = "<a href=?Currentpage=" + quedown + uid + ">上一页</a>";
+        this.Downpage.Text = "<a href=?Currentpage=" + qyup + uid + ">下一页</a>";
+        this.Endpage.Text = "<a href=?Currentpage=" + endpage + uid + ">尾页</a>";
         this.Nowpage.Text = showCurrentPage.ToString();
         this.PageSize.Text = sheetnum.ToString();
         this.pagess.Text = MyPg.PageSize.ToString();
 
 
-        if (!Page.IsPostBack)
+        this.DropDownList1.Items.Clear();
+        for (int i = 1; i <= sheetnum; i += 1)
         {
-            for (int i = 1; i <= sheetnum; i += 1)
-            {
-                this.DropDownList1.Items.Add(i.ToString());
-            }
+            this.DropDownList1.Items.Add(i.ToString());
         }
+        this.DropDownList1.SelectedValue = showCurrentPage.ToString();
     }
     protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
     {
-        this.Page.Response.Redirect("ShowPayList.aspx" + "?Currentpage=" + DropDownList1.SelectedValue);
+        this.Page.Response.Redirect("ShowPayList.aspx" + "?Currentpage=" + DropDownList1.SelectedValue + (Request.QueryString["uid"] != null ? "&uid=" + DataConverter.CLng(Request.QueryString["uid"]) : ""));
     }
 }

@@ -83,7 +83,7 @@ namespace EvreTix.WebSite.User
             {
                 if (Convert.ToDateTime(startDate.Text) <= Convert.ToDateTime(endDate.Text))
                 {
-                    Sql = Sql + " and PayTime >='" + Convert.ToDateTime(startDate.Text) + "' and PayTime<='" + Convert.ToDateTime(endDate.Text) + "'";
+                    Sql = Sql + " and PayTime >='" + Convert.ToDateTime(startDate.Text) + "' and CAST(PayTime AS DATE)<='" + Convert.ToDateTime(endDate.Text) + "'";
                 }
                 else
                 {
@@ -96,11 +96,11 @@ namespace EvreTix.WebSite.User
             }
             else if (this.startDate.Text.Trim() == "" && this.endDate.Text.Trim() != "")
             {
-                Sql = Sql + " and PayTime<='" + Convert.ToDateTime(endDate.Text) + "'";
+                Sql = Sql + " and CAST(PayTime AS DATE)<='" + Convert.ToDateTime(endDate.Text) + "'";
             }
 
             DataTable dt = bll.SelectOrder(Sql);
-            if (dt.Rows.Count > 0)
+            if (dt != null)
             {
                 Bind(dt);
             }
@@ -131,6 +131,10 @@ namespace EvreTix.WebSite.User
             MyPg.DataSource = Cll.DefaultView;
             MyPg.AllowPaging = true;
             MyPg.PageSize = 20;
+            if (showCurrentPage > MyPg.PageCount)
+            {
+                showCurrentPage = MyPg.PageCount;
+            }
             MyPg.CurrentPageIndex = showCurrentPage - 1;
             this.gvCard.DataSource = MyPg;
             this.gvCard.DataBind();
@@ -161,22 +165,21 @@ namespace EvreTix.WebSite.User
                 Nextpage.Enabled = true;
             }
 
-            Toppage.Text = "<a href=?Currentpage=0" + "&set=" + Request.QueryString["set"] + ">首页</a>";
-            Nextpage.Text = "<a href=?Currentpage=" + quedown + "&set=" + Request.QueryString["set"] + ">上一页</a>";
-            Downpage.Text = "<a href=?Currentpage=" + qyup + "&set=" + Request.QueryString["set"] + ">下一页</a>";
-            Endpage.Text = "<a href=?Currentpage=" + endpage + "&set=" + Request.QueryString["set"] + ">尾页</a>";
+            Toppage.Text = "<a href=?Currentpage=0" + "&set=" + HttpUtility.UrlEncode(Request.QueryString["set"]) + ">首页</a>";
+            Nextpage.Text = "<a href=?Currentpage=" + quedown + "&set=" + HttpUtility.UrlEncode(Request.QueryString["set"]) + ">上一页</a>";
+            Downpage.Text = "<a href=?Currentpage=" + qyup + "&set=" + HttpUtility.UrlEncode(Request.QueryString["set"]) + ">下一页</a>";
+            Endpage.Text = "<a href=?Currentpage=" + endpage + "&set=" + HttpUtility.UrlEncode(Request.QueryString["set"]) + ">尾页</a>";
             Nowpage.Text = showCurrentPage.ToString();
             PageSize.Text = sheetnum.ToString();
             pagess.Text = MyPg.PageSize.ToString();
 
 
-            if (!Page.IsPostBack)
+            DropDownList1.Items.Clear();
+            for (int i = 1; i <= sheetnum; i += 1)
             {
-                for (int i = 1; i <= sheetnum; i += 1)
-                {
-                    DropDownList1.Items.Add(i.ToString());
-                }
+                DropDownList1.Items.Add(i.ToString());
             }
+            DropDownList1.SelectedValue = showCurrentPage.ToString();
         }
 
         public string GetResult(string Status, string IsSend, string IsChange)
@@ -280,7 +283,7 @@ namespace EvreTix.WebSite.User
             {
                 if (Convert.ToDateTime(startDate.Text) <= Convert.ToDateTime(endDate.Text))
                 {
-                    Sql = Sql + " and PayTime >='" + Convert.ToDateTime(startDate.Text) + "' and PayTime<='" + Convert.ToDateTime(endDate.Text) + "'";
+                    Sql = Sql + " and PayTime >='" + Convert.ToDateTime(startDate.Text) + "' and CAST(PayTime AS DATE)<='" + Convert.ToDateTime(endDate.Text) + "'";
                 }
                 else
                 {

@@ -42,13 +42,16 @@ namespace EvreTix.Tests
                 const string page = "User/Payment.aspx?set=success";
                 foreach (var field in new[] { ("paymentNum", "T6D"), ("GameNum", "uT6D"), ("cardNum", "d11"), ("startDate", "2025-05-31") })
                 {
-                    var found = await PostBack(client, page, field, ("endDate", field.Item1 == "startDate" ? "2025-06-02" : ""), ("search", "查询"));
+                    var found = await PostBack(client, page, field, ("endDate", field.Item1 == "startDate" ? "2025-06-01" : ""), ("search", "查询"));
                     Assert.Contains("T6D", found.Html);
                     Assert.DoesNotContain("T6E", found.Html);
                 }
-                var byDate = await PostBack(client, page, ("startDate", "2025-06-09"), ("endDate", "2025-06-11"), ("searchDate", "按时间查询"));
+                var byDate = await PostBack(client, page, ("startDate", "2025-06-09"), ("endDate", "2025-06-10"), ("searchDate", "按时间查询"));
                 Assert.Contains("T6E", byDate.Html);
                 Assert.DoesNotContain("T6D", byDate.Html);
+
+                var none = await PostBack(client, page, ("paymentNum", "T6X"), ("search", "查询"));
+                Assert.DoesNotContain("T6D", none.Html);
 
                 var wrong = await PostBack(client, page, ("startDate", "2025-06-11"), ("endDate", "2025-06-09"), ("searchDate", "按时间查询"));
                 Assert.Contains("开始时间大于结束时间", wrong.Html);
@@ -62,9 +65,14 @@ namespace EvreTix.Tests
             Exec("INSERT INTO GM_Pay (PaymentNum, Status, PayTime) SELECT CONCAT('T6P', seq), 1, '2025-08-01' FROM seq_1_to_41");
             try
             {
-                var page = await PostBack(await SignIn(), "User/Payment.aspx?set=success", ("DropDownList1", "2"), ("__EVENTTARGET", "DropDownList1"));
+                var client = await SignIn();
+                var page = await PostBack(client, "User/Payment.aspx?set=success", ("DropDownList1", "2"), ("__EVENTTARGET", "DropDownList1"));
                 Assert.EndsWith("User/Payment.aspx?Currentpage=2&set=success", page.Url);
                 Assert.Contains("<span id=\"Nowpage\">2</span>", page.Html);
+
+                var found = await PostBack(client, page.Url, ("paymentNum", "T6P1"), ("search", "查询"));
+                Assert.Contains("<td>T6P1</td>", found.Html);
+                Assert.DoesNotContain("value=\"2\"", Pages(found.Html));
             }
             finally { Exec("DELETE FROM GM_Pay WHERE PaymentNum LIKE 'T6P%'"); }
         }
@@ -83,6 +91,11 @@ namespace EvreTix.Tests
                 Assert.Contains("GameConfig.aspx?areaid=" + area, Row(html, "T7A"));
                 Assert.DoesNotContain("T7B", html);
                 Assert.DoesNotContain("T7C", html);
+
+                Exec("INSERT INTO GM_Pay (PaymentNum, Status, IsHidden, PayTime) SELECT CONCAT('T7P', seq), 1, 1, '2025-07-05' FROM seq_1_to_21");
+                var sameDay = await PostBack(client, PlayGame + "DoffManage.aspx", ("DropDownList1", "2"), ("startDate", "2025-07-01"), ("endDate", "2025-07-01"), ("searchDate", "查询"));
+                Assert.Contains("T7A", sameDay.Html);
+                Assert.DoesNotContain("T7P", sameDay.Html);
 
                 await client.GetStringAsync(PlayGame + "DoffManage.aspx?menu=del&Payid=" + shown);
                 Assert.Equal(0, Scalar("SELECT IsHidden FROM GM_Pay WHERE ID=@p0", shown));

@@ -48,9 +48,16 @@ namespace EvreTix.Tests
                 var kind = await PostBack(client, Manage, ("DDLPayPlat", "7"), ("__EVENTTARGET", "DDLPayPlat"));
                 Assert.Contains("平台J12c", kind.Html);
                 Assert.DoesNotContain("平台J12a", kind.Html);
+                var none = await PostBack(client, Manage, ("DDLPayPlat", "5"), ("__EVENTTARGET", "DDLPayPlat"));
+                Assert.DoesNotContain("平台J12", none.Html);
 
                 await Click(p3, "LinkButton5");
                 Assert.Null(Plat(p3, "PayPlatID"));
+
+                Exec("INSERT INTO PayPlat (PayPlatName, PayClass, PayGroup) SELECT CONCAT('平台J12p', seq), IF(seq <= 25, 6, 5), CONCAT(',', @p0, ',') FROM seq_1_to_45", group);
+                var fewer = await PostBack(client, Manage + "?Currentpage=3", ("DDLPayPlat", "6"), ("__EVENTTARGET", "DDLPayPlat"));
+                Assert.Contains("<span id=\"Nowpage\">2</span>", fewer.Html);
+                Assert.Contains("平台J12p", fewer.Html);
 
             }
             finally { Exec("DELETE FROM PayPlat WHERE PayPlatName LIKE '平台J12%'; DELETE FROM UserGroups WHERE GroupID=@p0", group); }

@@ -29,6 +29,11 @@ namespace EvreTix.Tests
                 Assert.Equal("79.50|30.50", Scalar("SELECT CONCAT_WS('|', nonemoney, almoney) FROM GM_PayToGM WHERE ID=@p0", accounts[2]));
                 Assert.Equal("GMJ9_0|30.00|工商银行|622200|张三,GMJ9_2|20.50|工商银行|622202|张三",
                     Scalar("SELECT GROUP_CONCAT(CONCAT_WS('|', userName, payMoney, BankName, BankNumber, BankUserName) ORDER BY userName) FROM GM_PayList WHERE userName LIKE 'GMJ9%'"));
+
+                string first = Regex.Match(await client.GetStringAsync("Playgame/Manage_GM/playgame/Pay.aspx?uid=" + users[1]), "<a href=([^>]*)>首页").Groups[1].Value;
+                string firstPage = await client.GetStringAsync("Playgame/Manage_GM/playgame/Pay.aspx" + first);
+                Assert.Contains("GMJ9_1", firstPage);
+                Assert.DoesNotContain("GMJ9_0", firstPage);
             }
             finally { Exec("DELETE FROM Users WHERE UserName LIKE 'GMJ9%'; DELETE FROM UserBank WHERE BankNumber LIKE '62220%'; DELETE FROM GM_PayToGM WHERE userName LIKE 'GMJ9%'; DELETE FROM GM_PayList WHERE userName LIKE 'GMJ9%'"); }
         }
@@ -56,6 +61,13 @@ namespace EvreTix.Tests
 
                 var unknown = await PostBack(client, page, ("txtName", "没有这个GM"), ("Button1", "查询"));
                 Assert.Contains("暂无记录", unknown.Html);
+                string first = Regex.Match(await client.GetStringAsync(page + "?uid=" + b), "<a href=([^>]*)>首页").Groups[1].Value;
+                Assert.DoesNotContain("111.11", await client.GetStringAsync(page + first));
+
+                Exec("INSERT INTO " + table + " SELECT @p0, 'GMJ10A', 1, '2021-04-01' FROM seq_1_to_10", a);
+                var another = await PostBack(client, page + "?Currentpage=2", ("txtName", "GMJ10B"), ("Button1", "查询"));
+                Assert.Contains("333.33", another.Html);
+                Assert.DoesNotContain("value=\"2\"", Pages(another.Html));
                 if (page.EndsWith("AllPay.aspx"))
                     Assert.Contains("<td>李四</td><td>建设银行</td><td>6227J10</td>", byName.Html);
             }

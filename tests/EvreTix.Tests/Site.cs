@@ -68,6 +68,10 @@ namespace EvreTix.Tests
         public static string Row(string html, object id) =>
             html.Split("<tr>").FirstOrDefault(row => row.Contains("<td>" + id + "</td>")) ?? "";
 
+        /// <summary>The options of the paging bar's page picker.</summary>
+        public static string Pages(string html) =>
+            Regex.Match(html, "<select name=\"DropDownList1\".*?</select>", RegexOptions.Singleline).Value;
+
         public static string RepoFile(string path)
         {
             var dir = new DirectoryInfo(AppContext.BaseDirectory);

@@ -98,10 +98,11 @@ public partial class manage_playgame_Pay : System.Web.UI.Page
         {
             Nextpage.Enabled = true;
         }
-        Toppage.Text = "<a href=?Currentpage=0>首页</a>";
-        Nextpage.Text = "<a href=?Currentpage=" + iDown + ">上一页</a>";
-        Downpage.Text = "<a href=?Currentpage=" + iUp + ">下一页</a>";
-        Endpage.Text = "<a href=?Currentpage=" + iEnd + ">尾页</a>";
+        string uid = Request.QueryString["uid"] != null ? "&uid=" + EvreTix.Common.DataConverter.CLng(Request.QueryString["uid"]) : "";
+        Toppage.Text = "<a href=?Currentpage=0" + uid + ">首页</a>";
+        Nextpage.Text = "<a href=?Currentpage=" + iDown + uid + ">上一页</a>";
+        Downpage.Text = "<a href=?Currentpage=" + iUp + uid + ">下一页</a>";
+        Endpage.Text = "<a href=?Currentpage=" + iEnd + uid + ">尾页</a>";
         Nowpage.Text = CurrentPage.ToString();
         PageSize.Text = intPageCount.ToString();
         pagess.Text = objPds.PageSize.ToString();
@@ -156,6 +157,6 @@ public partial class manage_playgame_Pay : System.Web.UI.Page
     }
     protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
     {
-        Response.Redirect("Pay.aspx?Currentpage=" + DropDownList1.SelectedValue);
+        Response.Redirect("Pay.aspx?Currentpage=" + DropDownList1.SelectedValue + (Request.QueryString["uid"] != null ? "&uid=" + EvreTix.Common.DataConverter.CLng(Request.QueryString["uid"]) : ""));
     }
 }

@@ -99,6 +99,10 @@ public partial class manage_playgame_AllPay : System.Web.UI.Page
         objPds.DataSource = Cll.DefaultView;
         objPds.AllowPaging = true;
         objPds.PageSize = 10; //每页显示几条记录
+        if (pageNo > objPds.PageCount)
+        {
+            pageNo = objPds.PageCount;
+        }
         objPds.CurrentPageIndex = pageNo - 1;
 
         gvPayList.DataSource = objPds;
@@ -131,23 +135,23 @@ public partial class manage_playgame_AllPay : System.Web.UI.Page
             Nextpage.Enabled = true;
         }
 
-        Toppage.Text = "<a href=?Currentpage=0>首页</a>";
-        Nextpage.Text = "<a href=?Currentpage=" + upPage + ">上一页</a>";
-        Downpage.Text = "<a href=?Currentpage=" + downPage + ">下一页</a>";
-        Endpage.Text = "<a href=?Currentpage=" + lastPage + ">尾页</a>";
+        string uid = Request.QueryString["uid"] != null ? "&uid=" + DataConverter.CLng(Request.QueryString["uid"]) : "";
+        Toppage.Text = "<a href=?Currentpage=0" + uid + ">首页</a>";
+        Nextpage.Text = "<a href=?Currentpage=" + upPage + uid + ">上一页</a>";
+        Downpage.Text = "<a href=?Currentpage=" + downPage + uid + ">下一页</a>";
+        Endpage.Text = "<a href=?Currentpage=" + lastPage + uid + ">尾页</a>";
         Nowpage.Text = pageNo.ToString();
         PageSize.Text = totalPage.ToString();
         pagess.Text = objPds.PageSize.ToString();
-        if (!this.Page.IsPostBack)
+        DropDownList1.Items.Clear();
+        for (int i = 1; i <= totalPage; i++)
         {
-            for (int i = 1; i <= totalPage; i++)
-            {
-                DropDownList1.Items.Add(i.ToString());
-            }
+            DropDownList1.Items.Add(i.ToString());
         }
+        DropDownList1.SelectedValue = pageNo.ToString();
     }
     protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
     {
-        Response.Redirect("AllPay.aspx?Currentpage=" + DropDownList1.SelectedValue + "");
+        Response.Redirect("AllPay.aspx?Currentpage=" + DropDownList1.SelectedValue + (Request.QueryString["uid"] != null ? "&uid=" + DataConverter.CLng(Request.QueryString["uid"]) : ""));
     }
 }

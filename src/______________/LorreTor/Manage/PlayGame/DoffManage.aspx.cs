@@ -150,6 +150,10 @@ public partial class manage_playgame_DoffManage : System.Web.UI.Page
         objPds.DataSource = dt.DefaultView;
         objPds.AllowPaging = true;//允许分页显示
         objPds.PageSize = 20;//每页显示几条记录
+        if (pageNo > objPds.PageCount)
+        {
+            pageNo = objPds.PageCount;
+        }
         objPds.CurrentPageIndex = pageNo - 1;//当前页码赋值给属性
         gvCard.DataSource = objPds;
         gvCard.DataBind();
@@ -186,13 +190,12 @@ public partial class manage_playgame_DoffManage : System.Web.UI.Page
         Nowpage.Text = pageNo.ToString();
         PageSize.Text = totalPage.ToString();
         pagess.Text = objPds.PageSize.ToString();
-        if (!this.Page.IsPostBack)
+        DropDownList1.Items.Clear();
+        for (i = 1; i <= totalPage; i++)
         {
-            for (i = 1; i <= totalPage; i++)
-            {
-                DropDownList1.Items.Add(i.ToString());
-            }
+            DropDownList1.Items.Add(i.ToString());
         }
+        DropDownList1.SelectedValue = pageNo.ToString();
     }
     private string delGameToArea(int ID)
     {
@@ -211,7 +214,7 @@ public partial class manage_playgame_DoffManage : System.Web.UI.Page
 
             if (Convert.ToDateTime(this.startDate.Text) <= Convert.ToDateTime(this.endDate.Text))
             {
-                sql = sql + " and PayTime >='" + Convert.ToDateTime(this.startDate.Text) + "' and PayTime<='" + Convert.ToDateTime(this.endDate.Text) + "'";
+                sql = sql + " and PayTime >='" + Convert.ToDateTime(this.startDate.Text) + "' and CAST(PayTime AS DATE)<='" + Convert.ToDateTime(this.endDate.Text) + "'";
                 dt = pay.Select_Where(sql, "*", "");
                 if (dt != null)
                 {
