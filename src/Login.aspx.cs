@@ -23,6 +23,6 @@ public partial class manage_Login : System.Web.UI.Page
         }
         string returnUrl = Request.QueryString["ReturnUrl"];
         bool local = returnUrl != null && returnUrl.StartsWith("/") && !returnUrl.StartsWith("//") && !returnUrl.StartsWith("/\\");
-        Response.Redirect(local ? returnUrl : "~/______________/LorreTor/Manage/PlayGame/GameManage.aspx");
+        Response.Redirect(local ? returnUrl : "~/Manage/PlayGame/GameManage.aspx");
     }
 }

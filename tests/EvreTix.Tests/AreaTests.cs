@@ -60,7 +60,7 @@ namespace EvreTix.Tests
             try
             {
                 var client = await SignIn();
-                string global = File.ReadAllText(RepoFile("src/______________/LorreTor/config/GameConfig.config"));
+                string global = File.ReadAllText(RepoFile("src/config/GameConfig.config"));
                 string ratio = System.Text.RegularExpressions.Regex.Match(global, "<ratio>(.*)</ratio>").Groups[1].Value;
                 Assert.Contains("value=\"" + ratio + "\" name=\"ratio\"", await client.GetStringAsync(PlayGame + "GameConfig.aspx?areaid=" + area));
 
@@ -80,7 +80,7 @@ namespace EvreTix.Tests
         [Fact]
         public async Task SavingTheGlobalRulesRewritesTheFile()
         {
-            string file = RepoFile("src/______________/LorreTor/config/GameConfig.config"), before = File.ReadAllText(file);
+            string file = RepoFile("src/config/GameConfig.config"), before = File.ReadAllText(file);
             try
             {
                 await PostBack(await SignIn(), PlayGame + "GameConfig.aspx", ("isopen", "open"), ("ratio", "55"), ("degree", "9"), ("submit", "保存"));

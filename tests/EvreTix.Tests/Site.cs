@@ -19,7 +19,7 @@ namespace EvreTix.Tests
     public static class Site
     {
         public const string Base = "http://127.0.0.1:8080/";
-        public const string PlayGame = "______________/LorreTor/Manage/PlayGame/";
+        public const string PlayGame = "Manage/PlayGame/";
 
         public static HttpClient NewClient() =>
             new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(Base) };
