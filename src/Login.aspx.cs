@@ -6,7 +6,7 @@ public partial class manage_Login : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        function.AccessRulo();
+        function.AccessRule();
     }
 
     protected void btnLogin_Click(object sender, EventArgs e)

@@ -10,7 +10,7 @@ namespace EvreTix.Common
         /// <summary>
         /// 后台访问规则：AccessRule 列出允许的客户端地址前缀（逗号分隔），为空时不限制
         /// </summary>
-        public static void AccessRulo()
+        public static void AccessRule()
         {
             string rule = ConfigurationManager.AppSettings["AccessRule"];
             if (string.IsNullOrEmpty(rule))

@@ -16,7 +16,7 @@ namespace EvreTix.WebSite.Manage.AddOn
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            function.AccessRulo();
+            function.AccessRule();
             EvreTix.BLL.B_Admin badmin = new EvreTix.BLL.B_Admin();
             badmin.CheckIsLogin();
 

@@ -19,7 +19,7 @@ public partial class manage_playgame_ShowPayList : System.Web.UI.Page
     B_User bu = new B_User();
     protected void Page_Load(object sender, EventArgs e)
     {
-        function.AccessRulo();
+        function.AccessRule();
         EvreTix.BLL.B_Admin badmin = new EvreTix.BLL.B_Admin();
         badmin.CheckIsLogin();
         if (!IsPostBack)

@@ -17,7 +17,7 @@ public partial class manage_playgame_clearOrder : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        function.AccessRulo();
+        function.AccessRule();
         EvreTix.BLL.B_Admin badmin = new EvreTix.BLL.B_Admin();
         badmin.CheckIsLogin();
 

@@ -18,7 +18,7 @@ namespace EvreTix.WebSite.User
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            function.AccessRulo();
+            function.AccessRule();
             B_Admin badmin = new B_Admin();
             badmin.CheckIsLogin();
 

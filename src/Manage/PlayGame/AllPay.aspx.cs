@@ -17,7 +17,7 @@ public partial class manage_playgame_AllPay : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        function.AccessRulo();
+        function.AccessRule();
         B_Admin badmin = new B_Admin();
         badmin.CheckIsLogin();
         if (!IsPostBack)

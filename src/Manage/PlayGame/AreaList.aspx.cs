@@ -7,7 +7,7 @@ public partial class manage_playgame_AreaList : System.Web.UI.Page
     B_Game_Area b_Game_Area = new B_Game_Area();
     protected void Page_Load(object sender, EventArgs e)
     {
-        function.AccessRulo();
+        function.AccessRule();
         B_Admin badmin = new B_Admin();
         badmin.CheckIsLogin();
         if (!IsPostBack)

@@ -20,7 +20,7 @@ public partial class manage_playgame_DoffManage : System.Web.UI.Page
     B_Game game = new B_Game();
     protected void Page_Load(object sender, EventArgs e)
     {
-        function.AccessRulo();
+        function.AccessRule();
         EvreTix.BLL.B_Admin badmin = new B_Admin();
        badmin.CheckIsLogin();
         DataTable dd = new DataTable();

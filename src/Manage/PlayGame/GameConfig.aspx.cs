@@ -18,7 +18,7 @@ public partial class manage_playgame_GameConfig : System.Web.UI.Page
     B_Game_Area gmar = new B_Game_Area();
     protected void Page_Load(object sender, EventArgs e)
     {
-        function.AccessRulo();
+        function.AccessRule();
         B_Admin badmin = new B_Admin();
         badmin.CheckIsLogin();
         if (!IsPostBack)

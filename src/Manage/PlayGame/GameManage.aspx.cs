@@ -15,7 +15,7 @@ public partial class manage_playgame_GameManage : System.Web.UI.Page
     private int ID;
     protected void Page_Load(object sender, EventArgs e)
     {
-        function.AccessRulo();
+        function.AccessRule();
         EvreTix.BLL.B_Admin badmin = new B_Admin();
        badmin.CheckIsLogin();
         DataTable dd = new DataTable();

@@ -18,7 +18,7 @@ public partial class manage_playgame_updateGM : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        EvreTix.Common.function.AccessRulo(); new EvreTix.BLL.B_Admin().CheckIsLogin();
+        EvreTix.Common.function.AccessRule(); new EvreTix.BLL.B_Admin().CheckIsLogin();
 
         if (!IsPostBack)
         {

@@ -14,7 +14,7 @@ public partial class manage_playgame_Pay : System.Web.UI.Page
     EvreTix.BLL.B_GM_PayToGM bgpt = new EvreTix.BLL.B_GM_PayToGM();
     protected void Page_Load(object sender, EventArgs e)
     {
-        EvreTix.Common.function.AccessRulo(); ba.CheckIsLogin();
+        EvreTix.Common.function.AccessRule(); ba.CheckIsLogin();
 
         if (!this.IsPostBack)
         {
