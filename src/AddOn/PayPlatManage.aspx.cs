@@ -213,7 +213,7 @@ namespace EvreTix.WebSite.Manage.AddOn
 
         private void Bind(DataTable dd)
         {
-            int currentPage = -1;
+            int showCurrentPage;
 
             PagedDataSource pds = new PagedDataSource();
             pds.DataSource = dd.DefaultView;
@@ -223,21 +223,20 @@ namespace EvreTix.WebSite.Manage.AddOn
             {
                 if (dd.Rows.Count > pds.PageSize)
                 {
-                    currentPage = Math.Min(Convert.ToInt32(Request.Form["DropDownList1"]), (dd.Rows.Count + pds.PageSize - 1) / pds.PageSize);
+                    showCurrentPage = Math.Min(Convert.ToInt32(Request.Form["DropDownList1"]), (dd.Rows.Count + pds.PageSize - 1) / pds.PageSize);
                 }
                 else
                 {
-                    currentPage = 1;
+                    showCurrentPage = 1;
                 }
             }
             else
             {
-                currentPage = Convert.ToInt32(Request.QueryString["CurrentPage"]);
+                showCurrentPage = Convert.ToInt32(Request.QueryString["CurrentPage"]);
 
             }
 
 
-            int showCurrentPage = currentPage;
             if (showCurrentPage <= 0)
             {
                 showCurrentPage = 1;

@@ -62,18 +62,15 @@ public partial class manage_playgame_ShowPayList : System.Web.UI.Page
 
     private void Bind(DataTable Cll)
     {
-        int showCurrentPage = 0;
-        int currentPage = -1;
+        int showCurrentPage;
         if (Request.Form["DropDownList1"] != null)
         {
-            currentPage = Convert.ToInt32(Request.Form["DropDownList1"]);
+            showCurrentPage = Convert.ToInt32(Request.Form["DropDownList1"]);
         }
         else
         {
-            currentPage = Convert.ToInt32(Request.QueryString["CurrentPage"]);
+            showCurrentPage = Convert.ToInt32(Request.QueryString["CurrentPage"]);
         }
-        showCurrentPage = currentPage;
-
         if (showCurrentPage <= 0)
         {
             showCurrentPage = 1;

@@ -53,16 +53,14 @@ public partial class manage_playgame_Pay : System.Web.UI.Page
     private void Bind(DataTable Cll)
     {
         int CurrentPage;
-        long dayinfodiggnum;
         if (Request.Form["DropDownList1"] != null)
         {
-            dayinfodiggnum = Convert.ToInt32(Request.Form["DropDownList1"]);
+            CurrentPage = Convert.ToInt32(Request.Form["DropDownList1"]);
         }
         else
         {
-            dayinfodiggnum = Convert.ToInt32(Request.QueryString["CurrentPage"]);
+            CurrentPage = Convert.ToInt32(Request.QueryString["CurrentPage"]);
         }
-        CurrentPage = (int)dayinfodiggnum;
         if (CurrentPage <= 0)
         {
             CurrentPage = 1;
