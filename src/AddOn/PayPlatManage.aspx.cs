@@ -38,8 +38,7 @@ namespace EvreTix.WebSite.Manage.AddOn
                 DDLPayPlat.SelectedValue = Convert.ToInt32(Request.QueryString["platClass"]).ToString();
                 if (DDLPayPlat.SelectedValue == "0")
                 {
-                    DataTable dt = new DataTable();
-                    dt = bll.GetPayPlatListAll();
+                    DataTable dt = bll.GetPayPlatListAll();
 
                     if (dt != null && dt.Rows.Count > 0)
                     {
@@ -48,8 +47,7 @@ namespace EvreTix.WebSite.Manage.AddOn
                 }
                 else
                 {
-                    DataTable dt = new DataTable();
-                    dt = bll.GetPayPlatByClassid(Convert.ToInt32(DDLPayPlat.SelectedValue));
+                    DataTable dt = bll.GetPayPlatByClassid(Convert.ToInt32(DDLPayPlat.SelectedValue));
 
                     if (dt != null && dt.Rows.Count > 0)
                     {
@@ -308,8 +306,7 @@ namespace EvreTix.WebSite.Manage.AddOn
             }
             else
             {
-                DataTable dt = new DataTable();
-                dt = bll.GetPayPlatByClassid(Convert.ToInt32(DDLPayPlat.SelectedValue));
+                DataTable dt = bll.GetPayPlatByClassid(Convert.ToInt32(DDLPayPlat.SelectedValue));
 
                 if (dt != null)
                 {

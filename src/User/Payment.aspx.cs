@@ -123,9 +123,8 @@ namespace EvreTix.WebSite.User
                 showCurrentPage = 1;
             }
 
-            DataTable Cll = dd;
             PagedDataSource MyPg = new PagedDataSource();
-            MyPg.DataSource = Cll.DefaultView;
+            MyPg.DataSource = dd.DefaultView;
             MyPg.AllowPaging = true;
             MyPg.PageSize = 20;
             if (showCurrentPage > MyPg.PageCount)
@@ -136,7 +135,7 @@ namespace EvreTix.WebSite.User
             this.gvCard.DataSource = MyPg;
             this.gvCard.DataBind();
 
-            this.Allnum.Text = Cll.DefaultView.Count.ToString();
+            this.Allnum.Text = dd.DefaultView.Count.ToString();
             int sheetnum = MyPg.PageCount;
             int quedown = showCurrentPage - 1;
             int qyup = showCurrentPage + 1;

@@ -23,9 +23,8 @@ public partial class manage_playgame_DoffManage : System.Web.UI.Page
         function.AccessRule();
         EvreTix.BLL.B_Admin badmin = new B_Admin();
        badmin.CheckIsLogin();
-        DataTable dd = new DataTable();
         B_GM_Pay pay = new B_GM_Pay();
-        dd = pay.Select_Where("ishidden=1 and Status=1", "*", "");
+        DataTable dd = pay.Select_Where("ishidden=1 and Status=1", "*", "");
         if (dd != null)
         {
             Bind(dd);
@@ -145,9 +144,8 @@ public partial class manage_playgame_DoffManage : System.Web.UI.Page
         {
             pageNo = 1;
         }
-        DataTable dt = dd;
         PagedDataSource objPds = new PagedDataSource();
-        objPds.DataSource = dt.DefaultView;
+        objPds.DataSource = dd.DefaultView;
         objPds.AllowPaging = true;//允许分页显示
         objPds.PageSize = 20;//每页显示几条记录
         if (pageNo > objPds.PageCount)
@@ -157,7 +155,7 @@ public partial class manage_playgame_DoffManage : System.Web.UI.Page
         objPds.CurrentPageIndex = pageNo - 1;//当前页码赋值给属性
         gvCard.DataSource = objPds;
         gvCard.DataBind();
-        Allnum.Text = dt.DefaultView.Count.ToString();
+        Allnum.Text = dd.DefaultView.Count.ToString();
         int totalPage = objPds.PageCount;    //计算总页数
         int i = 1;
         int upPage = pageNo - 1;           //记录上一页
@@ -206,7 +204,6 @@ public partial class manage_playgame_DoffManage : System.Web.UI.Page
 
     protected void searchDate_Click(object sender, EventArgs e)
     {
-        DataTable dt = new DataTable();
         B_GM_Pay pay = new B_GM_Pay();
         string sql = " ishidden=1 and Status=1";
         if (this.startDate.Text.Trim() != "" && this.endDate.Text.Trim() != "")
@@ -215,7 +212,7 @@ public partial class manage_playgame_DoffManage : System.Web.UI.Page
             if (Convert.ToDateTime(this.startDate.Text) <= Convert.ToDateTime(this.endDate.Text))
             {
                 sql = sql + " and PayTime >='" + Convert.ToDateTime(this.startDate.Text) + "' and CAST(PayTime AS DATE)<='" + Convert.ToDateTime(this.endDate.Text) + "'";
-                dt = pay.Select_Where(sql, "*", "");
+                DataTable dt = pay.Select_Where(sql, "*", "");
                 if (dt != null)
                 {
 
@@ -233,8 +230,7 @@ public partial class manage_playgame_DoffManage : System.Web.UI.Page
     {
         string GMName = "";
         B_User user = new B_User();
-        M_UserInfo userNew = new M_UserInfo();
-        userNew = user.GetUserByUserID(GMID);
+        M_UserInfo userNew = user.GetUserByUserID(GMID);
         GMName = userNew.UserName;
         return GMName;
     }

@@ -18,8 +18,7 @@ public partial class manage_playgame_GameManage : System.Web.UI.Page
         function.AccessRule();
         EvreTix.BLL.B_Admin badmin = new B_Admin();
        badmin.CheckIsLogin();
-        DataTable dd = new DataTable();
-        dd = b_Game.searchAllGame();
+        DataTable dd = b_Game.searchAllGame();
         if (dd != null)
         {
             Bind(dd);
@@ -61,15 +60,14 @@ public partial class manage_playgame_GameManage : System.Web.UI.Page
         {
             pageNo = 1;
         }
-        DataTable dt = dd;
         PagedDataSource objPds = new PagedDataSource();
-        objPds.DataSource = dt.DefaultView;
+        objPds.DataSource = dd.DefaultView;
         objPds.AllowPaging = true;//允许分页显示
         objPds.PageSize = 20;//每页显示几条记录
         objPds.CurrentPageIndex = pageNo - 1;//当前页码赋值给属性
         gvCard.DataSource = objPds;
         gvCard.DataBind();
-        Allnum.Text = dt.DefaultView.Count.ToString();
+        Allnum.Text = dd.DefaultView.Count.ToString();
         int totalPage = objPds.PageCount;    //计算总页数
         int i = 1;
         int upPage = pageNo - 1;           //记录上一页

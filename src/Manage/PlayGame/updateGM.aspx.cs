@@ -34,8 +34,7 @@ public partial class manage_playgame_updateGM : System.Web.UI.Page
             Condition.Text = m_Game_Area.Condition.ToString();
             PointMax.SelectedValue = m_Game_Area.PointMax.ToString();
 
-            DataSet ds = new DataSet();
-            ds = EvreTix.Common.function.XmlToTable(m_Game_Area.Reward);
+            DataSet ds = EvreTix.Common.function.XmlToTable(m_Game_Area.Reward);
             payOnline.Text = ds.Tables[0].Rows[0]["payOnline"].ToString();
             payMove.Text = ds.Tables[0].Rows[0]["szx"].ToString();
             shengda.Text = ds.Tables[0].Rows[0]["sdk"].ToString();

@@ -18,7 +18,7 @@ public partial class manage_playgame_Pay : System.Web.UI.Page
 
         if (!this.IsPostBack)
         {
-            DataTable db = new DataTable();
+            DataTable db;
             if (Request.QueryString["uid"] != null)
             {
                 db = bgpt.Select_Where(" userID=" + EvreTix.Common.DataConverter.CLng(Request.QueryString["uid"]), " * ", "");
