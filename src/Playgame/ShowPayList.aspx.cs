@@ -26,15 +26,14 @@ public partial class manage_playgame_ShowPayList : System.Web.UI.Page
         {
             if (Request.QueryString["uid"] != null)
             {
-                int uid = DataConverter.CLng(Request.QueryString["uid"].ToString());
+                int uid = DataConverter.CLng(Request.QueryString["uid"]);
                 this.txtName.Text = bu.GetUserByUserID(uid).UserName;
             }
             this.Button1_Click(null, null);
             if (Request.QueryString["Currentpage"] != null)
             {
-                string iShow = Request.QueryString["Currentpage"];
                 //id为DropDownList1控件赋值
-                this.DropDownList1.SelectedValue = iShow;
+                this.DropDownList1.SelectedValue = Request.QueryString["Currentpage"];
             }
         }
     }

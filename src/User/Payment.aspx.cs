@@ -24,8 +24,6 @@ namespace EvreTix.WebSite.User
 
             if (!Page.IsPostBack)
             {
-                B_Game_Area ga = new B_Game_Area();
-                Model.M_Game_Area magp = new Model.M_Game_Area();
                 DataTable dt = new DataTable();
                 if (Request.QueryString["set"] == "success")
                 {
@@ -42,9 +40,8 @@ namespace EvreTix.WebSite.User
                 }
                 if (Request.QueryString["Currentpage"] != null)
                 {
-                    string iShow = Request.QueryString["Currentpage"];
                     //id为DropDownList1控件赋值
-                    this.DropDownList1.SelectedValue = iShow;
+                    this.DropDownList1.SelectedValue = Request.QueryString["Currentpage"];
                 }
                 if (dt != null) { dt.Dispose(); }
 

@@ -24,14 +24,13 @@ public partial class manage_playgame_AllPay : System.Web.UI.Page
         {
             if (Request.QueryString["uid"] != null)
             {
-                int uid = DataConverter.CLng(Request.QueryString["uid"].ToString());
+                int uid = DataConverter.CLng(Request.QueryString["uid"]);
                 txtName.Text = bu.GetUserByUserID(uid).UserName;
             }
             Button1_Click(null, null);
             if (Request.QueryString["Currentpage"] != null)
             {
-                string vv = Request.QueryString["Currentpage"];
-                DropDownList1.SelectedValue = vv;
+                DropDownList1.SelectedValue = Request.QueryString["Currentpage"];
             }
         }
     }

@@ -110,12 +110,11 @@ public partial class manage_playgame_DoffManage : System.Web.UI.Page
     {
         try
         {
-            string xmlconent = XmlContent;
-            if (xmlconent != "")
+            if (XmlContent != "")
             {
                 XmlDocument xmldoc = new XmlDocument();
                 xmldoc.XmlResolver = null;
-                xmldoc.LoadXml(xmlconent);
+                xmldoc.LoadXml(XmlContent);
                 XmlNode xn = xmldoc.SelectSingleNode("GameConfig");
                 return xn.SelectSingleNode(Nodetree).InnerText;
             }

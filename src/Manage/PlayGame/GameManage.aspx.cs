@@ -36,8 +36,7 @@ public partial class manage_playgame_GameManage : System.Web.UI.Page
         {
             if (Request.QueryString["Currentpage"] != null)
             {
-                string vv = Request.QueryString["Currentpage"];
-                DropDownList1.SelectedValue = vv;
+                DropDownList1.SelectedValue = Request.QueryString["Currentpage"];
             }
         }
         if (dd != null)

@@ -32,8 +32,7 @@ public partial class manage_playgame_Pay : System.Web.UI.Page
 
             if (Request.QueryString["Currentpage"] != null)
             {
-                string hh = Request.QueryString["Currentpage"];
-                DropDownList1.SelectedValue = hh;
+                DropDownList1.SelectedValue = Request.QueryString["Currentpage"];
             }
             if (db != null)
             {
