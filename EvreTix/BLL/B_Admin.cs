@@ -53,7 +53,7 @@ namespace EvreTix.BLL
         /// <summary>
         /// 同一帐号在别处登录后，本会话失效
         /// </summary>
-        public void CheckMulitLogin()
+        public void CheckMultiLogin()
         {
             HttpContext context = HttpContext.Current;
             M_AdminInfo info = context.Session["Admin"] as M_AdminInfo;

@@ -23,7 +23,7 @@ namespace EvreTix.WebSite.Manage.AddOn
             if (!Page.IsPostBack)
             {
                 EvreTix.BLL.B_Admin bb = new EvreTix.BLL.B_Admin();
-                bb.CheckMulitLogin();
+                bb.CheckMultiLogin();
 
                 DDLPayPlat.Items.Add(new ListItem("支付宝支付接口", "1"));
                 DDLPayPlat.Items.Add(new ListItem("快钱支付接口", "2"));
